@@ -15,7 +15,7 @@ private GameObject controlls;
 private PauseGame pause;
 private PlayerMoveController left;
 private PlayerMoveController right;
-private a destroyBadApples;
+private BadApplesDestroyer destroyBadApples;
 private Weapon weapon;
 
 public LevelHelper()
@@ -33,7 +33,7 @@ public virtual void Start()
 	   pause = (PauseGame)(GameObject.Find("Pause").GetComponent(typeof(PauseGame)));
 	   left = (PlayerMoveController)(GameObject.Find("Left").GetComponent(typeof(PlayerMoveController)));
 	   right = (PlayerMoveController)(GameObject.Find("Right").GetComponent(typeof(PlayerMoveController)));
-	   destroyBadApples = (a)(GameObject.Find("Destroy").GetComponent(typeof(a)));
+	   destroyBadApples = (BadApplesDestroyer)(GameObject.Find("Destroy").GetComponent(typeof(BadApplesDestroyer)));
 	   weapon = (Weapon)(GameObject.Find("Firering Weapon").GetComponent(typeof(Weapon)));
 	   // Input, pause, weapon and the "Destroy" component are switched off before time stops, so
 	   // nothing reacts to touches behind the panel.

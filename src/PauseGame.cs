@@ -15,7 +15,7 @@ private TouchController touchController;
 private GameObject controlls;
 private PlayerMoveController left;
 private PlayerMoveController right;
-private a destroyBadApples;
+private BadApplesDestroyer destroyBadApples;
 private PlayAudio playAudio;
 
 public PauseGame()
@@ -29,7 +29,7 @@ public virtual void Start()
 	controlls = GameObject.Find("Controls");
 	left = (PlayerMoveController)(GameObject.Find("Left").GetComponent(typeof(PlayerMoveController)));
 	right = (PlayerMoveController)(GameObject.Find("Right").GetComponent(typeof(PlayerMoveController)));
-	destroyBadApples = (a)(GameObject.Find("Destroy").GetComponent(typeof(a)));
+	destroyBadApples = (BadApplesDestroyer)(GameObject.Find("Destroy").GetComponent(typeof(BadApplesDestroyer)));
 	playAudio = (PlayAudio)(GameObject.Find("Audio").GetComponent(typeof(PlayAudio)));
 }
 

@@ -14,7 +14,7 @@ public class UnPauseGame : MonoBehaviour {
 
 	private PlayerMoveController right;
 
-	private DestroyBadApples destroyBadApples;
+	private BadApplesDestroyer destroyBadApples;
 
 	private PlayAudio playAudio;
 
@@ -32,7 +32,7 @@ public class UnPauseGame : MonoBehaviour {
 
 		right = GameObject.Find ("Right").GetComponent<PlayerMoveController>();
 
-		destroyBadApples = GameObject.Find ("Destroy").GetComponent<DestroyBadApples>();
+		destroyBadApples = GameObject.Find ("Destroy").GetComponent<BadApplesDestroyer>();
 
 		playAudio = GameObject.Find("Audio").GetComponent<PlayAudio>();
 	}

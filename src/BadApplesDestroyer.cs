@@ -91,9 +91,9 @@ public class BadApplesDestroyer : MonoBehaviour {
 		//Disable Destroyer Mesh and Refresh HUD values
 		if(allDestroyed>0){
 			changeHUD.collectedDestroyerPower=0;
-			// Each cleared item adds one point, written straight to the field, so the score text
-			// and the apple sound are not updated here.
+			// Each cleared item adds one point to the score and its text, without the apple sound.
 			changeHUD.collectedApples=changeHUD.collectedApples+allDestroyed;
+			changeHUD.apples.text=changeHUD.collectedApples.ToString();
 			gameObject.transform.renderer.enabled=false;
 			destroyer.transform.renderer.material=noDestroyerPower;
 			PlayAudio audio = (PlayAudio)GameObject.Find("Audio").GetComponent(typeof(PlayAudio));

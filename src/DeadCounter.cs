@@ -29,8 +29,7 @@ public class DeadCounter : MonoBehaviour {
 		if(activeStatus){
 			Bullet script=null;
 			script=(Bullet)other.gameObject.GetComponent(typeof(Bullet));
-			// Only good fruit costs a life when missed; bad fruit and magnets are just reset. Tags
-			// here use capitals, unlike those checked in GetIfCollide.
+			// Only good fruit costs a life when missed; bad fruit and magnets are just reset.
 			if((other.gameObject.tag=="Apple" || other.gameObject.tag=="Big Apple") || other.gameObject.tag=="Super Apple"){
 				falled++;
 				script.dead=true;
@@ -38,7 +37,7 @@ public class DeadCounter : MonoBehaviour {
 				script.resetPosition();
 				PlayAudio audio = (PlayAudio)GameObject.Find("Audio").GetComponent(typeof(PlayAudio));
 				audio.Play("not getted apple");
-			}else if((other.gameObject.tag=="Infected Apple" || other.gameObject.tag=="Killing Apple") || other.gameObject.tag=="Magnet"){
+			}else if((other.gameObject.tag=="Infected Apple" || other.gameObject.tag=="Killing Apple") || other.gameObject.tag=="Magnet" || other.gameObject.tag=="Bad Magnet"){
 				script.dead=true;
 				script.stopMoving();
 				script.resetPosition();

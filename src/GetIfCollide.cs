@@ -18,15 +18,15 @@ public class GetIfCollide : MonoBehaviour {
 		//What should we do if collision apple with player
 		if(other.gameObject.tag=="Player"){
 			changeHUD.updateHUD(type, number);
-			// These lowercase tags differ from the capitalised ones used elsewhere. A type 1 catch
-			// also plays "apple" inside updateHUD.
-			if(gameObject.tag=="apple")
+			// The tags are the items' own, as Weapon launches them. A type 1 catch also plays
+			// "apple" inside updateHUD.
+			if(gameObject.tag=="Apple")
 				playAudio.Play("apple");
 
-			if(gameObject.tag=="big apple")
+			if(gameObject.tag=="Big Apple")
 				playAudio.Play("big apple");
 
-			if(gameObject.tag=="super apple")
+			if(gameObject.tag=="Super Apple")
 				playAudio.Play("super apple");
 
 			script.dead=true;

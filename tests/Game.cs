@@ -69,6 +69,16 @@ static class Game {
 			Get<PlayerMoveController>("Right").activeStatus, Get<BadApplesDestroyer>("Destroy").activeStatus };
 	}
 
+	// Where SetPrefs put the left and right controls, the walls and the launcher's range.
+	public static void AssertLayout (float leftControls, float rightControls, float leftWall, float rightWall, float min, float max) {
+		Weapon weapon = Get<Weapon>("Firering Weapon");
+		float[] expected = { leftControls, leftControls, rightControls, rightControls, leftWall, rightWall, min, max };
+		string[] names = { "Pause", "Left", "Right", "Destroy", "Left Wall", "Right Wall" };
+		for (int i = 0; i < expected.Length; i++) {
+			Assert.Equal(expected[i], i < names.Length ? GameObject.Find(names[i]).transform.position.x : i == 6 ? weapon.minPosition : weapon.maxPosition, 3);
+		}
+	}
+
 	public static string Material (string name) {
 		return GameObject.Find(name).renderer.material.name;
 	}

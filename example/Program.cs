@@ -17,6 +17,7 @@ public static class Program {
 		PlayerPrefs.Load(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "apples", "prefs.txt"));
 		Scenes.Register();
 		Engine.LoadLevel("Menu");
+		Engine.Frame();
 		Report(null, Console.Out);
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null) {

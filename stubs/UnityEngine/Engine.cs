@@ -42,10 +42,7 @@ namespace UnityEngine {
 
 		// Starts afresh: nothing loaded, played or quitting, and time at scale 1.
 		public static void Reset() {
-			foreach (GameObject go in objects.ToArray())
-				Remove(go);
-			coroutines.Clear();
-			doomed.Clear();
+			Unload();
 			played.Clear();
 			scene = pendingScene = null;
 			quit = quitting = false;
@@ -103,12 +100,7 @@ namespace UnityEngine {
 				Console.Error.WriteLine("Scene '" + name + "' is not registered, so it is not loaded.");
 				return;
 			}
-			foreach (GameObject go in objects.ToArray())
-				Remove(go);
-			coroutines.Clear();
-			doomed.Clear();
-			touching.Clear();
-			ignored.Clear();
+			Unload();
 			scene = name;
 			building = true;
 			build();
@@ -116,6 +108,16 @@ namespace UnityEngine {
 			foreach (GameObject go in objects.ToArray())
 				foreach (Component component in go.components.ToArray())
 					Wake(component);
+		}
+
+		// Destroys the scene's objects and forgets what ran or touched among them.
+		static void Unload() {
+			foreach (GameObject go in objects.ToArray())
+				Remove(go);
+			coroutines.Clear();
+			doomed.Clear();
+			touching.Clear();
+			ignored.Clear();
 		}
 
 		internal static void Register(GameObject go) {
@@ -140,7 +142,7 @@ namespace UnityEngine {
 					CopyFields(from, (Component)pair.Value, copies);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			foreach (Object made in new List<Object>(copies.Values))
+			foreach (Object made in copies.Values)
 				if (made is Component component)
 					Wake(component);
 			return copy;
@@ -222,7 +224,7 @@ namespace UnityEngine {
 
 		static List<MonoBehaviour> Scripts(bool started) {
 			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-			foreach (GameObject go in objects.ToArray())
+			foreach (GameObject go in objects)
 				foreach (Component component in go.components)
 					if (component is MonoBehaviour script && script.awoken && script.started == started)
 						scripts.Add(script);

@@ -20,11 +20,11 @@ public class SoundSliders : MonoBehaviour {
 		
 		effectsSlider = GameObject.Find ("Effects Slider").GetComponent<TextMesh>();
 		
-		// Stored volumes are 0..1 fractions; times 100 gives the percent that is then rounded up
-		// to a step of ten.
-		musicVolumeSlider = correctVolume(dataManager.getMusicVolume() * 100);
+		// Stored volumes are 0..1 fractions; times 100 and rounded to a whole number gives the percent,
+		// which correctVolume then takes up to a step of ten.
+		musicVolumeSlider = correctVolume(Mathf.Round(dataManager.getMusicVolume() * 100));
 		
-		effectsVolumeSlider = correctVolume(dataManager.getEffectsVolume() * 100);
+		effectsVolumeSlider = correctVolume(Mathf.Round(dataManager.getEffectsVolume() * 100));
 		
 		musicSlider.text = musicVolumeSlider + "%";
 		

@@ -241,10 +241,14 @@ public class JobTests {
 		Game.Play();
 		Game.Run("tap Pause", "tap Volume Levels Option");
 		Assert.False(GameObject.Find("Dim Background").renderer.enabled);
-		Game.Run("tap Music Down", "tap Effects Up", "tap OK");
-		Assert.Equal(0.4f, Game.Get<PlayAudio>("Audio").secondVolume);
+		Game.Run("tap Music Down", "tap Music Down", "tap Effects Up", "tap OK");
+		Assert.Equal(0.3f, Game.Get<PlayAudio>("Audio").secondVolume);
 		Assert.Equal(0.6f, Game.Get<PlayAudio>("Audio").volume);
 		Assert.NotNull(GameObject.Find("Pause Panel"));
+		// Saved tenths open as they are, not a step higher.
+		Game.Run("tap Volume Levels Option");
+		Assert.Equal("30%", Game.Get<TextMesh>("Music Slider").text);
+		Assert.Equal("60%", Game.Get<TextMesh>("Effects Slider").text);
 	}
 
 	[Fact]

@@ -114,6 +114,11 @@ namespace UnityEngine {
 			currentVelocity = deltaTime > 0 ? step / deltaTime : 0;
 			return current + step;
 		}
+
+		// To the nearest whole number; a half goes to the even one.
+		public static float Round(float f) {
+			return (float)Math.Round(f);
+		}
 	}
 
 	public static class Random {

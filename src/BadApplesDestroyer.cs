@@ -35,19 +35,19 @@ public class BadApplesDestroyer : MonoBehaviour {
 				DestroyBadApples();
 			}
 			//Change destroyer materials
-			if((changeHUD.collectedDestroyerPower<10 && changeHUD.collectedDestroyerPower>0) && ((destroyer.transform.renderer.material.name!=noDestroyerPower.name))){
+			if((changeHUD.collectedDestroyerPower<10 && changeHUD.collectedDestroyerPower>0) && ((destroyer.transform.renderer.sharedMaterial.name!=noDestroyerPower.name))){
 				destroyer.transform.renderer.material=noDestroyerPower;
 			}
-			if((changeHUD.collectedDestroyerPower<20 && changeHUD.collectedDestroyerPower>9) && ((destroyer.transform.renderer.material.name!=minimumDestroyerPower.name))){
+			if((changeHUD.collectedDestroyerPower<20 && changeHUD.collectedDestroyerPower>9) && ((destroyer.transform.renderer.sharedMaterial.name!=minimumDestroyerPower.name))){
 				destroyer.transform.renderer.material=minimumDestroyerPower;
 			}
-			if((changeHUD.collectedDestroyerPower<30 && changeHUD.collectedDestroyerPower>19) && ((destroyer.transform.renderer.material.name!=mediumDestroyerPower.name))){
+			if((changeHUD.collectedDestroyerPower<30 && changeHUD.collectedDestroyerPower>19) && ((destroyer.transform.renderer.sharedMaterial.name!=mediumDestroyerPower.name))){
 				destroyer.transform.renderer.material=mediumDestroyerPower;
 			}
-			if((changeHUD.collectedDestroyerPower<40 && changeHUD.collectedDestroyerPower>29) && ((destroyer.transform.renderer.material.name!=beforeMaximumDestroyerPower.name))){
+			if((changeHUD.collectedDestroyerPower<40 && changeHUD.collectedDestroyerPower>29) && ((destroyer.transform.renderer.sharedMaterial.name!=beforeMaximumDestroyerPower.name))){
 				destroyer.transform.renderer.material=beforeMaximumDestroyerPower;
 			}
-			if((changeHUD.collectedDestroyerPower>=49) && ((destroyer.transform.renderer.material.name!=maximumDestroyerPower.name))){
+			if((changeHUD.collectedDestroyerPower>=49) && ((destroyer.transform.renderer.sharedMaterial.name!=maximumDestroyerPower.name))){
 				destroyer.transform.renderer.material=maximumDestroyerPower;
 			}
 		}

@@ -40,6 +40,8 @@ public class Dead : MonoBehaviour {
 		if(Time.timeScale>0){
 			//Stop sound
 			playAudio.Stop("magnet");
+			playAudio.Stop("right");
+			playAudio.Stop("left");
 			playAudio.Play("dead");
 			//Stop game
 			Time.timeScale=0;

@@ -45,6 +45,7 @@ public class HideSoundPanel : MonoBehaviour {
 				playAudio.secondVolume=dataManager.getMusicVolume();
 				playAudio.volume=dataManager.getEffectsVolume();
 				playAudio.SetVolume();
+				volumeLevelsOption.activeStatus=true;
 			}else if(menuCamera!=null){
 				menuCamera.audio.volume=dataManager.getMusicVolume();
 				volumeLevelsOption.activeStatus=true;

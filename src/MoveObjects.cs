@@ -54,7 +54,7 @@ public virtual IEnumerator Translation(Transform thisTransform, Vector3 startPos
 	      // Once y reaches 5 or goes below it the coroutine ends.
 	      if(!(newPosition > 5))
 	         yield break;
-	      if(!(Time.timeScale <= 0))
+	      // Waits a frame even while time is stopped, so a pause holds the item without hanging.
 	      yield return null;
 	      }
 	}

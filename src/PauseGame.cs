@@ -40,9 +40,11 @@ public virtual void Update()
 	if(activeStatus && touchController.isTouched(this.gameObject) && !paused)
 	{
 	paused = true;
-	// The magnet loop is stopped before time freezes; the pause sound has to play before timeScale
-	// becomes 0 because Play does nothing while time is stopped.
+	// The magnet and move loops are stopped before time freezes; the pause sound has to play before
+	// timeScale becomes 0 because Play does nothing while time is stopped.
 	playAudio.Stop("magnet");
+	playAudio.Stop("right");
+	playAudio.Stop("left");
 	playAudio.Play("pause");
 	Time.timeScale = 0;
 	pausePanelObject = (GameObject)(UnityEngine.Object.Instantiate(pausePanel, new Vector3(UnityEngine.Camera.main.transform.position.x, UnityEngine.Camera.main.transform.position.y, -14), Quaternion.Euler(90, 180, 0)));

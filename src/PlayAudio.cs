@@ -132,7 +132,7 @@ public virtual void SetVolume()
 
 /// <summary>
 /// Play does nothing while paused or with activeStatus off; unknown names and sounds whose use flag
-/// is off are ignored.
+/// is off are ignored. A right or left loop that is already playing goes on rather than restarting.
 /// </summary>
 public virtual void Play(string sound)
 {
@@ -141,13 +141,15 @@ public virtual void Play(string sound)
 	   if((sound == "right") && useRightSound)
 		 {
 			audioRight.volume = volume;
-			audioRight.Play();
+			if(!audioRight.isPlaying)
+			   audioRight.Play();
 		 }
 		 else
 		 if((sound == "left") && useLeftSound)
 		 {
 			audioLeft.volume = volume;
-			audioLeft.Play();
+			if(!audioLeft.isPlaying)
+			   audioLeft.Play();
 		 }
 		 else
 		 if((sound == "bullet") && useBulletSound)

@@ -59,7 +59,7 @@ public bool activeStatus = true;
 				{
 					// Comparing names before assigning skips the material swap on frames where it
 					// already matches.
-					if(player.transform.renderer.material.name != rightMaterial.name)
+					if(player.transform.renderer.sharedMaterial.name != rightMaterial.name)
 					{
 						player.transform.renderer.material = rightMaterial;
 					}
@@ -80,7 +80,7 @@ public bool activeStatus = true;
 
 				if (left == true)
 				{
-					if(player.transform.renderer.material.name != leftMaterial.name)
+					if(player.transform.renderer.sharedMaterial.name != leftMaterial.name)
 					{
 						player.transform.renderer.material = leftMaterial;
 					}
@@ -105,14 +105,18 @@ public bool activeStatus = true;
 				if (right == true)
 				{
 					playerController.rightNow = false;
+
+					playAudio.Stop("right");
 				}
 
 				if (left == true)
 				{
 					playerController.leftNow = false;
+
+					playAudio.Stop("left");
 				}
 
-				if (player.transform.renderer.material.name != notMovingMaterial.name)
+				if (player.transform.renderer.sharedMaterial.name != notMovingMaterial.name)
 				{
 					player.transform.renderer.material = notMovingMaterial;
 				}

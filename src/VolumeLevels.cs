@@ -42,9 +42,10 @@ public class VolumeLevels : MonoBehaviour
 
 			if (levelCamera != null) {
 				GameObject.Find ("Dim Background").transform.renderer.enabled = false;
+				activeStatus      = false;
 			} else if (menuCamera != null) {
-				// Only the menu path clears activeStatus. In a level this button stays live, so
-				// each touch spawns another panel.
+				// Both paths clear activeStatus until the panel's OK; the menu path also locks the
+				// other menu options.
 				activeStatus      = false;
 				playOption.activeStatus = false;
 				exitOption.activeStatus = false;

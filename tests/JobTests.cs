@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -77,6 +78,20 @@ public class JobTests {
 		Assert.Equal(37.25f, player.position.x, 3);
 		Game.Run("hold Right 10");
 		Assert.Equal(37.75f, player.position.x, 3);
+		// A held control plays its loop once; a pause stops it, Resume lets it go on, the touch's end stops it.
+		Engine.played.Clear();
+		Touch held = new Touch(new Vector2(25, 1), TouchPhase.Stationary);
+		for (int i = 0; i < 5; i++) {
+			Engine.Frame(KeyCode.None, held);
+		}
+		Assert.Single(Engine.played, "left");
+		Engine.Frame(KeyCode.None, held, new Touch(new Vector2(25, 9.5f), TouchPhase.Began));
+		Assert.False(Game.Playing("audioLeft"));
+		Engine.Frame(KeyCode.None, held, new Touch(new Vector2(32, 6), TouchPhase.Began));
+		Engine.Frame(KeyCode.None, held);
+		Assert.True(Game.Playing("audioLeft"));
+		Engine.Frame(KeyCode.None, new Touch(new Vector2(25, 1), TouchPhase.Ended));
+		Assert.False(Game.Playing("audioLeft"));
 	}
 
 	[Fact]
@@ -143,8 +158,9 @@ public class JobTests {
 		spike.AddComponent<Collider>();
 		spike.AddComponent<KillIfCollide>().destroyPlayer = true;
 		spike.transform.position = new Vector3(32, 1.5f, 0);
-		Game.Frames(1);
+		Engine.Frame(KeyCode.None, new Touch(new Vector2(25, 1), TouchPhase.Stationary));
 		Assert.Equal(0, Time.timeScale);
+		Assert.False(Game.Playing("audioLeft"));
 		Assert.NotNull(GameObject.Find("Dead Panel"));
 		Assert.NotNull(GameObject.Find("Player"));
 		Assert.Null(GameObject.Find("Player").collider);
@@ -331,7 +347,22 @@ public class JobTests {
 		GameObject wheel = new GameObject("Wheel");
 		MoveObjects.use.StartCoroutine(MoveObjects.use.Translation(item.transform, new Vector3(0, -6, 0), 1, MoveType.Time));
 		MoveObjects.use.StartCoroutine(MoveObjects.use.Rotation(wheel.transform, new Vector3(0, 90, 0), 0.5f));
-		Game.Frames(10);
+		Game.Frames(2);
+		// A pause holds the item where it is instead of hanging the frame.
+		Time.timeScale = 0;
+		float y = item.transform.position.y;
+		Thread frame = new Thread(() => Engine.Frame());
+		frame.Start();
+		bool returned = frame.Join(2000);
+		if (!returned) {
+			// Ends the hung loop, so the other tests can run.
+			item.GetComponent<Bullet>().activeStatus = false;
+			frame.Join();
+		}
+		Assert.True(returned);
+		Assert.Equal(y, item.transform.position.y);
+		Time.timeScale = 1;
+		Game.Frames(8);
 		Assert.Equal(5, item.transform.position.y, 3);
 		Assert.NotEqual(Quaternion.Euler(0, 90, 0), wheel.transform.rotation);
 		Game.Frames(20);

@@ -14,7 +14,10 @@ namespace UnityEngine {
 	}
 
 	public class Renderer : Component {
-		public Material material;
+		public Material sharedMaterial;
+		// Unity's getter hands out the renderer's own copy, named "... (Instance)"; nothing is drawn
+		// here, so both name the one material.
+		public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
 		public bool enabled = true;
 		internal bool wasVisible;
 	}

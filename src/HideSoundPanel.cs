@@ -40,15 +40,14 @@ public class HideSoundPanel : MonoBehaviour {
 			dataManager.setMusicVolume(correctVolume(soundSliders.musicVolumeSlider/100f));
 			dataManager.setEffectsVolume(correctVolume(soundSliders.effectsVolumeSlider/100f));
 			dataManager.saveDataToDevice();
+			volumeLevelsOption.activeStatus=true;
 
 			if(levelCamera!=null){
 				playAudio.secondVolume=dataManager.getMusicVolume();
 				playAudio.volume=dataManager.getEffectsVolume();
 				playAudio.SetVolume();
-				volumeLevelsOption.activeStatus=true;
 			}else if(menuCamera!=null){
 				menuCamera.audio.volume=dataManager.getMusicVolume();
-				volumeLevelsOption.activeStatus=true;
 				playOption.activeStatus=true;
 				exitOption.activeStatus=true;
 			}

@@ -40,13 +40,12 @@ public class VolumeLevels : MonoBehaviour
 			Vector3 position =new Vector3 (Camera.main.transform.position.x, Camera.main.transform.position.y, -17);
 			soundPanelObject = Instantiate (soundPanel, position, Quaternion.Euler (90, 180, 0)) as GameObject;
 
+			// The button stays off until the panel's OK; in the menu the other options do too.
+			activeStatus      = false;
+
 			if (levelCamera != null) {
 				GameObject.Find ("Dim Background").transform.renderer.enabled = false;
-				activeStatus      = false;
 			} else if (menuCamera != null) {
-				// Both paths clear activeStatus until the panel's OK; the menu path also locks the
-				// other menu options.
-				activeStatus      = false;
 				playOption.activeStatus = false;
 				exitOption.activeStatus = false;
 			}

@@ -81,17 +81,17 @@ public class DataManager : MonoBehaviour {
 	}
 
 	public virtual void setEffectsVolume(float volume){
-		float musicVolume = PlayerPrefs.GetFloat("EffectsVolume", -1);
-		if(musicVolume!=volume && volume<=1 && volume>=0){
+		float effectsVolume = PlayerPrefs.GetFloat("EffectsVolume", -1);
+		if(effectsVolume!=volume && volume<=1 && volume>=0){
 			PlayerPrefs.SetFloat("EffectsVolume", volume);
 			
 		}
 	}
 	
 	public virtual float getEffectsVolume(){
-		float musicVolume = PlayerPrefs.GetFloat("EffectsVolume", -1);
+		float effectsVolume = PlayerPrefs.GetFloat("EffectsVolume", -1);
 		// Same default as music: a missing key or out-of-range value gives 0.5.
-		return (musicVolume>1 || musicVolume<0)?0.5f:musicVolume;
+		return (effectsVolume>1 || effectsVolume<0)?0.5f:effectsVolume;
 	}
 
 

@@ -42,52 +42,52 @@ public class SoundSliders : MonoBehaviour {
 			return 0;
 		}
 		
-		else if(volume > 0 && volume <= 0 + 10)
+		else if(volume > 0 && volume <= 10)
 		{
 			return 10;
 		}
 		
-		else if(volume > 0 + 10 && volume <= 10 + 10)
+		else if(volume > 10 && volume <= 20)
 		{
 			return 20;
 		}
 		
-		else if(volume > 10 + 10 && volume <= 20 + 10)
+		else if(volume > 20 && volume <= 30)
 		{
 			return 30;
 		}
 		
-		else if(volume > 20 + 10 && volume <= 30 + 10)
+		else if(volume > 30 && volume <= 40)
 		{
 			return 40;
 		}
 		
-		else if(volume > 30 + 10 && volume <= 40 + 10)
+		else if(volume > 40 && volume <= 50)
 		{
 			return 50;
 		}
 		
-		else if(volume > 40 + 10 && volume <= 50 + 10)
+		else if(volume > 50 && volume <= 60)
 		{
 			return 60;
 		}
 		
-		else if(volume > 50 + 10 && volume <= 60 + 10)
+		else if(volume > 60 && volume <= 70)
 		{
 			return 70;
 		}
 		
-		else if(volume > 60 + 10 && volume <= 70 + 10)
+		else if(volume > 70 && volume <= 80)
 		{
 			return 80;
 		}
 		
-		else if(volume > 70 + 10 && volume <= 80 + 10)
+		else if(volume > 80 && volume <= 90)
 		{
 			return 90;
 		}
 		
-		else if(volume > 80 + 10)
+		else if(volume > 90)
 		{
 			return 100;
 		}

@@ -32,9 +32,8 @@ public class GoToScene : MonoBehaviour {
 		// The flag keeps repeated taps from stacking loading screens.
 		if(useLoadScreen && !isLoadScreenShowed){
 			Vector3 position;
-			GameObject loading;
 			position = new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, -19);
-			loading = (GameObject)Object.Instantiate(loadingScreen, position, Quaternion.Euler(90, 180, 0));
+			Object.Instantiate(loadingScreen, position, Quaternion.Euler(90, 180, 0));
 			isLoadScreenShowed=true;
 
 		}

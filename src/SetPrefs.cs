@@ -106,7 +106,7 @@ public class SetPrefs : MonoBehaviour {
 
 			else if(menuCamera != null)
 			{
-				menuCamera.audio.volume = dataManager.getMusicVolume();;
+				menuCamera.audio.volume = dataManager.getMusicVolume();
 			}
 		}
 

@@ -52,7 +52,7 @@ public class UnPauseGame : MonoBehaviour {
 			destroyBadApples.activeStatus = true;
 
 			// Restores the time scale saved when the scene started instead of assuming 1.
-			Time.timeScale = (float)dataManager.getTS();
+			Time.timeScale = dataManager.getTS();
 
 			playAudio.Stop("pause");
 

@@ -59,11 +59,9 @@ public class Weapon : MonoBehaviour
 	}
 
 	public float getRandomNumber (int firstNumber, int lastNumber){
-		float randomElement;
 		// The int overload of Random.Range excludes its upper bound, so the +1 makes both ends
 		// inclusive.
-		randomElement = (float)Random.Range (firstNumber, lastNumber + 1);
-		return randomElement;
+		return Random.Range (firstNumber, lastNumber + 1);
 	}
 
 	public void getRandomBullet (){

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Shows the charge level and, at 49 or more, lets a tap clear all infected and killing apples for

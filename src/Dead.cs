@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Ends the run: freezes time, shows the score panel, records a new high score and disables the

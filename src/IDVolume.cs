@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Volume button; the flags picked in the inspector choose which of the four adjustments this
@@ -40,24 +39,24 @@ public virtual void Update()
 	{
 	soundSliders.musicVolumeSlider = soundSliders.musicVolumeSlider + 10;
 	// The label shows the new number followed by a percent sign, e.g. 70 becomes "70%".
-	musicSlider.text = RuntimeServices.op_Addition(soundSliders.musicVolumeSlider, "%");
+	musicSlider.text = soundSliders.musicVolumeSlider + "%";
 	}
 	// Each flag gets its own check rather than else-if, so a button with both flags set applies
 	// both in the same tap.
 	if(decreaseMusicVolume && soundSliders.musicVolumeSlider > 0)
 	{
 	soundSliders.musicVolumeSlider = soundSliders.musicVolumeSlider - 10;
-	musicSlider.text = RuntimeServices.op_Addition(soundSliders.musicVolumeSlider, "%");
+	musicSlider.text = soundSliders.musicVolumeSlider + "%";
 	}
 	if(increaseEffectsVolume && soundSliders.effectsVolumeSlider < 100)
 	{
 	soundSliders.effectsVolumeSlider = soundSliders.effectsVolumeSlider + 10;
-	effectsSlider.text = RuntimeServices.op_Addition(soundSliders.effectsVolumeSlider, "%");
+	effectsSlider.text = soundSliders.effectsVolumeSlider + "%";
 	}
 	if(decreaseEffectsVolume && soundSliders.effectsVolumeSlider > 0)
 	{
 	soundSliders.effectsVolumeSlider = soundSliders.effectsVolumeSlider - 10;
-	effectsSlider.text = RuntimeServices.op_Addition(soundSliders.effectsVolumeSlider, "%");
+	effectsSlider.text = soundSliders.effectsVolumeSlider + "%";
 	}
 	}
 }

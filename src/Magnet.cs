@@ -156,9 +156,9 @@ public virtual void Update()
 			float y = 0;
 			if(!badMagnet)
 			{
-					Vector3 position_vector = this.transform.position;
-											 position_vector.x =  playerTransform.position.x - magnetPosition;
-											 this.transform.position = position_vector;
+					Vector3 position = this.transform.position;
+											 position.x =  playerTransform.position.x - magnetPosition;
+											 this.transform.position = position;
 											 
 			    foreach(GameObject apple in apples)
 			    {
@@ -226,9 +226,9 @@ public virtual void Update()
 			}
 			else
 			{
-					Vector3 position_vector = this.transform.position;
-											 position_vector.x =  playerTransform.position.x - magnetPosition;
-											 this.transform.position = position_vector;
+					Vector3 position = this.transform.position;
+											 position.x =  playerTransform.position.x - magnetPosition;
+											 this.transform.position = position;
 											 
 			    foreach(GameObject apple in infectedApples)
 			    {

@@ -35,9 +35,9 @@ public virtual void Update()
 	}
 	if (!rightNow && leftNow && canLeft)
 	{
-	Vector3 position_vector = this.transform.position;
-			 position_vector.x = this.transform.position.x - speed;
-			 this.transform.position = position_vector;
+	Vector3 position = this.transform.position;
+			 position.x = this.transform.position.x - speed;
+			 this.transform.position = position;
 	leftNow = false;
 	}
 }
